@@ -188,6 +188,7 @@ public class InventoryScript : MonoBehaviour
                 Destroy(builderArray[i]);
                 GameObject emptyPart = Instantiate(empty, builderGrid.transform);
                 emptyPart.transform.SetParent(builderGrid);
+                emptyPart.transform.SetSiblingIndex(i);
                 builderArray[i] = emptyPart;
                 // Cleared so the next placement may again put a body or heart anywhere.
                 firstBodyPlaced = false;
@@ -247,7 +248,7 @@ public class InventoryScript : MonoBehaviour
                     builderGrid.GetChild(i + 5).GetComponent<Image>().color = green;
                 }
                 else if(i == 20){
-                    Debug.Log("i == 4");
+                    Debug.Log("i == 20");
                     builderGrid.GetChild(i + 1).GetComponent<Image>().color = green;
                     builderGrid.GetChild(i - 5).GetComponent<Image>().color = green;
                 }

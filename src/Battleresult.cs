@@ -1,0 +1,7 @@
+public enum Battleresult
+{
+    undefined,
+    win,
+    lose,
+    tie
+}

@@ -1,0 +1,9 @@
+public enum PartType
+{
+    empty,
+    body,
+    heart,
+    head,
+    arm,
+    leg
+}
