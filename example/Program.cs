@@ -21,7 +21,6 @@ public static class Program
         {
             System.Console.WriteLine("== " + scene);
             Engine.loadedScene = null;
-            labels.Clear();
             switch (scene)
             {
                 case "Effects": BuildEffects(); Run(180); break;
@@ -51,8 +50,15 @@ public static class Program
         foreach (Text label in new List<Text>(labels.Keys))
         {
             string shown = label.text + (label.color == Color.green ? " (green)" : label.color == Color.red ? " (red)" : "");
-            if (labels[label] != shown) System.Console.WriteLine(label.gameObject.name + ": " + shown);
-            labels[label] = shown;
+            if (label == null)
+            {
+                labels.Remove(label); // unloaded with its scene
+            }
+            else if (labels[label] != shown)
+            {
+                System.Console.WriteLine(label.gameObject.name + ": " + shown);
+                labels[label] = shown;
+            }
         }
     }
 
