@@ -6,12 +6,14 @@ public class BattleTests : GameTest
 {
     BattleManager battle;
 
-    // The workshop's monster (heart, arm and leg: hp 70, attack 30) against the scene's opponent (hp 120, attack 10).
+    // The workshop's monster (heart, arm, leg and a head, which adds nothing: hp 70, attack 30) against
+    // the scene's opponent (hp 120, attack 10).
     void Open()
     {
         InventoryScript inventory = Program.BuildWorkshop();
         Program.Run(1);
         Program.Drag(inventory, PartType.heart, 12);
+        Program.Drag(inventory, PartType.head, 11);
         Program.Drag(inventory, PartType.arm, 13);
         Program.Drag(inventory, PartType.leg, 17);
         Program.Fight(inventory);
