@@ -22,17 +22,11 @@ public class BattleTests : GameTest
         battle = Program.BuildBattle();
     }
 
-    // Runs to the end of the battle and gives the frames it took and the counts that the countdown label showed.
-    int RunToEnd(List<string> shown)
+    // Runs a frame and notes each count that the countdown label shows.
+    void Frame(List<string> shown)
     {
-        int frames = 0;
-        while (Engine.loadedScene == null && frames < 60 * 60)
-        {
-            Program.Run(1);
-            frames++;
-            if (battle.countdown.gameObject.activeSelf && (shown.Count == 0 || shown[shown.Count - 1] != battle.countdown.text)) shown.Add(battle.countdown.text);
-        }
-        return frames;
+        Program.Run(1);
+        if (battle.countdown.gameObject.activeSelf && (shown.Count == 0 || shown[shown.Count - 1] != battle.countdown.text)) shown.Add(battle.countdown.text);
     }
 
     [Fact]
@@ -40,11 +34,7 @@ public class BattleTests : GameTest
     {
         Open();
         List<string> shown = new List<string>();
-        for (int frame = 0; frame <= 3 * 60; frame++)
-        {
-            Program.Run(1);
-            if (shown.Count == 0 || shown[shown.Count - 1] != battle.countdown.text) shown.Add(battle.countdown.text);
-        }
+        for (int frame = 0; frame <= 3 * 60; frame++) Frame(shown);
         Assert.Equal(new[] { "3", "2", "1", "0" }, shown);
         string[] clips = System.Array.FindAll(log.ToString().Split('\n'), line => line.StartsWith("AudioSource"));
         Assert.Equal(new[] { "countdown3", "countdown2", "countdown1", "countdown0" }, System.Array.ConvertAll(clips, line => line.Split(' ')[2]));
@@ -82,7 +72,8 @@ public class BattleTests : GameTest
         Object.FindObjectOfType<Opponent>().hp = 30; // felled by the first hit, at 4 s
         int backpack = GameVariables.Instance.backpackList.Count;
         List<string> shown = new List<string>();
-        int frames = RunToEnd(shown);
+        int frames = 0;
+        for (; Engine.loadedScene == null && frames < 60 * 60; frames++) Frame(shown);
         Assert.InRange(frames, 23 * 60 - 3, 23 * 60 + 3); // 3 s countdown, 10 s before the idle count runs, then 10 s
         Assert.Equal(new[] { "3", "2", "1", "0", "5", "4", "3", "2", "1", "0" }, shown);
         Assert.Equal("Results", Engine.loadedScene);
