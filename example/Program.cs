@@ -240,15 +240,16 @@ public static class Program
         for (int step = 1; step <= 3; step++)
         {
             player.transform.position = new Vector3(step, step / 2f, 0); // the user walks
-            Run(1);
-            System.Console.WriteLine("camera at " + camera.transform.position + ", viewport " + camera.rect.width.ToString("F2"));
+            Step(camera, 1);
         }
         camera.GetComponent<CameraController>().Transition(); // the workshop's door
-        while (Engine.loadedScene == null)
-        {
-            Run(20);
-            System.Console.WriteLine("camera at " + camera.transform.position + ", viewport " + camera.rect.width.ToString("F2"));
-        }
+        while (Engine.loadedScene == null) Step(camera, 20);
+    }
+
+    static void Step(Camera camera, int frames)
+    {
+        Run(frames);
+        System.Console.WriteLine("camera at " + camera.transform.position + ", viewport " + camera.rect.width.ToString("F2"));
     }
 
     public static CreditToggler BuildMenu()
