@@ -85,8 +85,8 @@ public class BattleManager : MonoBehaviour
         // Every hit resets the idle timer. Labels show health left: 30 damage on 120 hp is 25%
         // taken, shown as 75%.
         timeWithNoDamage = 10;
-        float playerPerc = (float)player.damageTaken / (float)player.hp;
-        float opponentPerc = (float)opponent.damageTaken / (float)opponent.hp;
+        float playerPerc = (float)player.damageTaken / player.hp;
+        float opponentPerc = (float)opponent.damageTaken / opponent.hp;
         playerDamage.text = Mathf.Round((1 - playerPerc) * 100) + "%";
         opponentDamage.text = Mathf.Round((1 - opponentPerc) * 100) + "%";
 
@@ -118,8 +118,8 @@ public class BattleManager : MonoBehaviour
 
     public void EndGame()
     {
-        float playerPerc = (float)player.damageTaken / (float)player.hp;
-        float opponentPerc = (float)opponent.damageTaken / (float)opponent.hp;
+        float playerPerc = (float)player.damageTaken / player.hp;
+        float opponentPerc = (float)opponent.damageTaken / opponent.hp;
         print(GameVariables.Instance.loot);
         // The same fractions decide the result. Only a win adds the loot to the backpack.
         if (playerPerc > opponentPerc)
