@@ -78,9 +78,8 @@ public class InventoryScript : MonoBehaviour
             // the SpriteRenderer is hidden.
             SpriteRenderer sr = temp.GetComponent<SpriteRenderer>();
             if(sr != null){
-                Sprite sprite = sr.sprite;
                 Image img = temp.AddComponent<Image>();
-                img.sprite = sprite; // this assigns the sprite to the UI image
+                img.sprite = sr.sprite; // this assigns the sprite to the UI image
                 sr.enabled = false;
             }
         }
@@ -361,7 +360,6 @@ public class InventoryScript : MonoBehaviour
                     HealthStat = 0;
                     WeightStat = 0;
                     AttackStat = 0;
-                    int childCount = builderGrid.childCount;
                 // Stats are recomputed over all slots. Heads count only their highest level: heads
                 // of level 2 and 4 give 4. Every other non-empty part adds its hp, weight and
                 // attack.
