@@ -16,7 +16,7 @@ public class BattleManager : MonoBehaviour
     int count;
     int last;
     public List<AudioClip> countdownClips = new List<AudioClip>();
-    float timeBeforeStart = 10f;
+    float timeBeforeIdleTimer = 10f;
 
     Player player;
     Opponent opponent;
@@ -67,8 +67,8 @@ public class BattleManager : MonoBehaviour
             }
             // For the first 10 s of the fight the idle timer is frozen. Only after that can 10 s
             // without damage end the battle.
-            timeBeforeStart -= Time.deltaTime;
-            if(timeBeforeStart > 0)
+            timeBeforeIdleTimer -= Time.deltaTime;
+            if(timeBeforeIdleTimer > 0)
             {
                 return;
             }
